@@ -1,0 +1,28 @@
+using UnityEngine;
+using System;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class BikeSound : MonoBehaviour
+{
+    /// <summary>
+    /// Engine clips are only held here.
+    /// </summary>
+    public AudioClip eng_start;
+    public AudioClip eng_drive;
+    public BikeSound() : base()
+    {
+    }
+
+    public virtual new void Start()
+    {
+    }
+
+    public virtual new void Update()
+    {
+    }
+
+    public virtual new void Main()
+    {
+    }
+}

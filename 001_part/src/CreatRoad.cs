@@ -1,0 +1,52 @@
+using UnityEngine;
+using System;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class CreatRoad : MonoBehaviour
+{
+    public GameObject road_;
+    public Vector3 init_;
+    public float next_pos;
+    public float inc_;
+    public GameObject cam_;
+    public bool bool_;
+    public CreatRoad() : base()
+    {
+        this.inc_ = 23.44677f;
+    }
+
+    public virtual new void Start()
+    {
+        this.cam_ = GameObject.FindGameObjectWithTag("MainCamera");
+        this.bool_ = false;
+    }
+
+    public virtual new void Update()
+    {
+        // Spawns one section ahead once the camera passes 20 units before init_; bool_ keeps it to
+        // one spawn per section.
+        if (!(this.cam_.transform.position.z <= this.init_.z - 20) && !this.bool_)
+        {
+            this.bool_ = true;
+            var nextInit = this.init_;
+            // Each new section sits inc_ further along z, so sections join end to end.
+            nextInit.z = this.init_.z + this.inc_;
+            this.init_ = nextInit;
+            var spawnPosition = new Vector3(this.init_.x, this.init_.y, this.init_.z);
+            Instantiate(this.road_, spawnPosition, Quaternion.identity);
+        }
+
+        if (this.cam_.transform.position.z <= this.init_.z + 100)
+        {
+        }
+        else
+        {
+            // Removes this section once the camera is more than 100 units past its init_ z.
+            Destroy(this.gameObject);
+        }
+    }
+    public virtual new void Main()
+    {
+    }
+}

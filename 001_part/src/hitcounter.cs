@@ -1,0 +1,34 @@
+using UnityEngine;
+
+[System.Serializable]
+public class hitcounter : MonoBehaviour
+{
+	public bool lockTrigger;
+
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void OnTriggerEnter(Collider bj)
+	{
+		if (!this.lockTrigger)
+		{
+			this.lockTrigger = true;
+		}
+
+		// Every entry by a Player-tagged collider adds one to the stored PunchCount, which starts
+		// at 0 when the key is absent.
+		if (bj.gameObject.transform.tag.Equals("Player"))
+		{
+			int num;
+			num = PlayerPrefs.GetInt("PunchCount");
+			num++;
+			PlayerPrefs.SetInt("PunchCount", num);
+			Debug.Log("punchhits");
+		}
+	}
+	
+	public virtual void Update()
+	{
+	}
+}
