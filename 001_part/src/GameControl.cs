@@ -115,11 +115,11 @@ public class GameControl : MonoBehaviour
 	}
 	public virtual void HideComponent()
 	{
-		GameObject.FindGameObjectWithTag("Player").GetComponent<BikeControl>().enabled =  false;
+		GameObject.FindGameObjectWithTag("Player").GetComponent<BikeControlMain>().enabled =  false;
 	}
 	public virtual void ShowComponent()
 	{
-		GameObject.FindGameObjectWithTag("Player").GetComponent<BikeControl>().enabled =  true;
+		GameObject.FindGameObjectWithTag("Player").GetComponent<BikeControlMain>().enabled =  true;
 	}
 
     /// <summary>
