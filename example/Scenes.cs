@@ -28,6 +28,9 @@ public static class Scenes
 
     static void MainMenu()
     {
+        var music = Obj("music_manager");
+        music.AddComponent<AudioSource>();
+        music.AddComponent<music_manager>();
         var root = Obj("NguiMainContorller");
         root.AddComponent<AudioSource>();
         var menu = root.AddComponent<NguiMainContorller>();
@@ -65,9 +68,6 @@ public static class Scenes
         background.speed = 10;
         background.road_ = new[] { Obj("Background1", background.gameObject), Obj("Background2", background.gameObject, x: 124) };
 
-        var music = Obj("music_manager");
-        music.AddComponent<AudioSource>();
-        music.AddComponent<music_manager>();
         Obj("GameObjectRise").AddComponent<AdNetworkStandIn>();
     }
 

@@ -425,6 +425,8 @@ public class GameControl : MonoBehaviour
 
 		if(pause_)
 			PausePopUp();
+		if(gameOver)
+			GameOver_popup();
 		
 		// once_over makes this freeze apply once. Later frames do not re-assert timeScale, so
 		// Resume or Retry can change it.
@@ -451,6 +453,19 @@ public class GameControl : MonoBehaviour
 	}
 	public virtual void PausePopUp()
 	{
+		GUI.DrawTexture(new Rect(Swidth/2-pause_bg.width/2,Sheight/2-pause_bg.height/2,pause_bg.width,pause_bg.height),pause_bg);
+		if(GUI.Button(new Rect(Swidth/2 - 250,Sheight/2 + 120,118,134),"",resume_btn))
+		{
+			ResumeButton();
+		}
+		if(GUI.Button(new Rect(Swidth/2 - 59,Sheight/2 + 120,118,134),"",retry_btn))
+		{
+			RetryButton();
+		}
+		if(GUI.Button(new Rect(Swidth/2 + 132,Sheight/2 + 120,118,134),"",menu_btn))
+		{
+			MainMenu();
+		}
     }
 	public virtual void GameOver_popup()
 	{
@@ -462,10 +477,12 @@ public class GameControl : MonoBehaviour
 		GUI.Label(new Rect(Swidth/2-250,Sheight/2+70,300,100),"High Score : " + (PlayerPrefs.GetFloat("HighScore",0)).ToString("F0") + " km",textStyle);						
 		if(GUI.Button(new Rect(Swidth/2 - 160,Sheight/2 + 120,118,134),"",menu_btn))
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel("Main");			
 		}
 		if(GUI.Button(new Rect(Swidth/2 + 35,Sheight/2 + 120,118,134),"",retry_btn))
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel(Application.loadedLevelName);			
 		}
 		if(GUI.Button(new Rect(Swidth/2 + 190,Sheight/2 + 120,198,144),"",menu_btn_reward))

@@ -82,7 +82,15 @@ public class MainUi : MonoBehaviour
 	
 	public virtual void Quit_PopUp()
 	{
-		
+		GUI.DrawTexture(new Rect(this.Swidth / 2 - this.quit_.width / 2, this.Sheight / 2 - this.quit_.height / 2, this.quit_.width, this.quit_.height), this.quit_);
+		if (GUI.Button(new Rect(this.Swidth / 2 - 159 - 40, this.Sheight / 2 + 80, 159f, 127f), string.Empty, this.yes_))
+		{
+			Application.Quit();
+		}
+		if (GUI.Button(new Rect(this.Swidth / 2 + 40, this.Sheight / 2 + 80, 159f, 127f), string.Empty, this.no_))
+		{
+			this.quit_bool = false;
+		}
 	}
 	
 	public virtual void MoreGameLink()
@@ -135,6 +143,27 @@ public class MainUi : MonoBehaviour
 		}
 		else
 		{
+			if (this.screenInt == 0)
+			{
+				GUI.DrawTexture(new Rect(0f, 0f, this.Swidth, this.Sheight), this.Bg_);
+				if (GUI.Button(new Rect(this.Swidth / 2 - 105, this.Sheight / 2 - 45, 210f, 90f), string.Empty, this.play_))
+				{
+					this.PlayButton();
+				}
+				if (GUI.Button(new Rect(this.Swidth / 2 - 105, this.Sheight / 2 + 65, 210f, 90f), string.Empty, this.More_))
+				{
+					this.MoreGameLink();
+				}
+				if (GUI.Button(new Rect(this.Swidth / 2 - 105, this.Sheight / 2 + 175, 210f, 90f), string.Empty, this.leader_board))
+				{
+					this.LeaderBoardLink();
+				}
+				// The sound button shows the stored "Sound" state: 0 is on.
+				if (GUI.Button(new Rect(this.Swidth - 140, 20f, 120f, 120f), string.Empty, PlayerPrefs.GetInt("Sound", 0) == 0 ? this.Sound_ : this.Sound_off))
+				{
+					this.SoundWork();
+				}
+			}
 			if (this.screenInt == 1)
 			{
 				// Each level from 2 to 6 shows the lock image over its picture while its
@@ -317,7 +346,7 @@ public class MainUi : MonoBehaviour
 	public virtual IEnumerator loadNext()
 	{
 		yield return new WaitForSeconds(0.5f);
-		Application.LoadLevel("BikeSelect");
+		Application.LoadLevel("bike_select");
 	}
 
 	/// <summary>

@@ -116,7 +116,7 @@ public class copter_drive : MonoBehaviour {
 
 	public IEnumerator game_over_function()
 	{
-        if(PlayerPrefs.GetInt("sound") == 0 )
+        if(PlayerPrefs.GetInt("Sound") == 0 )
             road_control.SendMessage("crash");
         CancelInvoke();
 		n1.SetActive(false);

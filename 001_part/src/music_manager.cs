@@ -7,7 +7,7 @@ public class music_manager : MonoBehaviour {
 	{
 	
 		// A stored 0, or no saved key, leaves the music audible.
-		if (PlayerPrefs.GetInt ("music") == 0)
+		if (PlayerPrefs.GetInt ("MusicStatus") == 0)
 			GetComponent<AudioSource>().mute = false;
 		else
 			GetComponent<AudioSource>().mute = true;

@@ -11,19 +11,19 @@ public class MainMenuController : MonoBehaviour {
 	public GameObject[] MissionMaps;
 	// Use this for initialization
 	void Start () {
-		// On first run one mission is unlocked. MissionCleared is a count of unlocked maps, not an
-		// index.
-		if (!PlayerPrefs.HasKey("MissionCleared")) {
-			PlayerPrefs.SetInt("MissionCleared",1);
+		// On first run one mission is unlocked. UnloackedMissioin, raised by a won mission, is a
+		// count of unlocked maps, not an index.
+		if (!PlayerPrefs.HasKey("UnloackedMissioin")) {
+			PlayerPrefs.SetInt("UnloackedMissioin",1);
 		}
 		MissionLevelsLoad();
 	}
 	//if any mission is completed load all mission
 	void MissionLevelsLoad() {
-			// This shows MissionMaps[0] through MissionMaps[MissionCleared - 1]; for example, a
+			// This shows MissionMaps[0] through MissionMaps[UnloackedMissioin - 1]; for example, a
 			// value of 3 shows the first three. The array must hold at least that many entries or
 			// the indexing throws.
-			for (int i = 0 ; i < PlayerPrefs.GetInt("MissionCleared");i++){
+			for (int i = 0 ; i < PlayerPrefs.GetInt("UnloackedMissioin");i++){
 					MissionMaps[i].SetActive(true);
 			}
 	}
