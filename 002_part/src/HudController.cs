@@ -285,11 +285,13 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 		//Retry 
 		void RetryButton()
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel("Hud");
 		}
 		
 		void MainMenuButton()
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel("Main");
 		}
 		void NextMission()
