@@ -46,8 +46,8 @@ namespace StandIn
         /// <summary>Forgets the scene, the clock, the input and the prefs (read again from PrefsFile).</summary>
         public static void Reset()
         {
-            foreach (var g in objects) g.destroyed = true;
-            objects.Clear(); doomed.Clear(); timers.Clear(); touching.Clear(); Drawn.Clear();
+            Clear();
+            timers.Clear(); Drawn.Clear();
             scene = pendingScene = null; pressed = null; pendingTap = tap = null;
             keysDown.Clear(); keysUp.Clear();
             time = 0; frame = 0; quit = false;
@@ -61,13 +61,18 @@ namespace StandIn
         /// <summary>Builds the named scene in place of the loaded one.</summary>
         public static void Load(string name)
         {
-            foreach (var g in objects) g.destroyed = true;
-            objects.Clear(); doomed.Clear(); touching.Clear();
+            Clear();
             timers.RemoveAll(t => !Object.Alive(t.owner));
             building = true;
             try { Scenes[name](); } finally { building = false; }
             scene = name;
             foreach (var g in objects.Where(g => g.transform.parent == null).ToArray()) Activate(g);
+        }
+
+        static void Clear()
+        {
+            foreach (var g in objects) g.destroyed = true;
+            objects.Clear(); doomed.Clear(); touching.Clear();
         }
 
         /// <summary>Takes an object out of the scene, to be copied by Instantiate.</summary>

@@ -11,21 +11,17 @@ public class MenuTests : SceneTest
     public void J1_LoadingOpensTheMainMenuAfterOneSecond()
     {
         Load("Loading");
-        Wait(0.95f);
-        Assert.Equal("Loading", Host.Scene);
-        Wait(0.1f);
-        Assert.Equal("bike_select", Host.Scene);
+        LoadsAfter(1, "bike_select");
     }
 
     [Fact]
     public void J2_StoryDrawsItsTextThenLoadsMain()
     {
         Load("Story");
-        Wait(2.4f);
+        Wait(0.1f);
         Assert.Contains("label \"Warning Correction\"", Host.Drawn);
         Assert.Equal(5, Host.Drawn.Count(d => d.StartsWith("label")));
-        Wait(0.15f);
-        Assert.Equal("Main", Host.Scene);
+        LoadsAfter(2.4f, "Main");
     }
 
     [Fact]
@@ -66,10 +62,7 @@ public class MenuTests : SceneTest
         Wait(0.1f);
         Tap(640, 400);
         Tap(1170, 750);
-        Wait(0.45f);
-        Assert.Equal("Main", Host.Scene);
-        Wait(0.1f);
-        Assert.Equal("bike_select", Host.Scene);
+        LoadsAfter(0.5f, "bike_select");
     }
 
     [Fact]
@@ -208,14 +201,10 @@ public class MenuTests : SceneTest
         Assert.Contains("ads: callIVideo", Log);
         Assert.Contains("ads: callIRate", Log);
         Send("NguiMainContorller", "LoadingOtherModes");
-        Wait(1);
-        Assert.Equal("gameplay_Harley 2", Host.Scene);
+        LoadsAfter(1, "gameplay_Harley 2");
         Load("bike_select");
         Send("NguiMainContorller", "LoadGame");
-        Wait(0.9f);
-        Assert.Equal("bike_select", Host.Scene);
-        Wait(0.1f);
-        Assert.Equal("Hud", Host.Scene);
+        LoadsAfter(1, "Hud");
     }
 
     [Fact]
@@ -304,8 +293,7 @@ public class MenuTests : SceneTest
         Assert.Equal((2, 1), (PlayerPrefs.GetInt("selectedMap"), PlayerPrefs.GetInt("selectedMissioin")));
         Send("MainMenuController", "Mission7");
         Assert.Equal(7, PlayerPrefs.GetInt("selectedMissioin"));
-        Wait(1);
-        Assert.Equal("gameplay_Harley 2", Host.Scene);
+        LoadsAfter(1, "gameplay_Harley 2");
     }
 
     [Fact]

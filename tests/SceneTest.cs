@@ -28,6 +28,16 @@ public abstract class SceneTest
     protected static GameObject Find(string name) => Host.Find(name);
     protected static T Get<T>(string name) where T : Component => Host.Find(name).GetComponent<T>();
 
+    /// <summary>The loaded scene stays until just before the delay is over, then the named one is loaded.</summary>
+    protected static void LoadsAfter(float seconds, string scene)
+    {
+        var current = Host.Scene;
+        Wait(seconds - 0.05f);
+        Assert.Equal(current, Host.Scene);
+        Wait(0.1f);
+        Assert.Equal(scene, Host.Scene);
+    }
+
     protected static void Tap(float x, float y)
     {
         Host.Tap(x, y);

@@ -1,7 +1,6 @@
 // Stand-in for Unity's audio, animation, rendering and physics parts that the game's scripts
 // call. Audio, animation, materials, lines and wheels only hold data; physics is plain boxes
 // moved and checked by StandIn.Host. Not Unity's code.
-using System.Linq;
 using StandIn;
 
 namespace UnityEngine
