@@ -10,7 +10,13 @@ using UnityEngine;
 Scenes.Register();
 Host.PrefsFile = "PlayerPrefs.txt";
 Host.Reset();
-Host.Load(args.Length > 0 ? args[0] : "Loading");
+var start = args.Length > 0 ? args[0] : "Loading";
+if (!Host.Scenes.ContainsKey(start))
+{
+    Console.WriteLine("scenes: " + string.Join(", ", Host.Scenes.Keys));
+    return 1;
+}
+Host.Load(start);
 string line;
 while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
 {
@@ -40,6 +46,8 @@ while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         Console.WriteLine("cannot read: " + line);
     }
 }
+
+return 0;
 
 static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 

@@ -107,7 +107,7 @@ namespace StandIn
             foreach (var t in timers.ToArray()) if (timers.Contains(t)) t.Tick();
             Each("LateUpdate");
             Drawn.Clear();
-            foreach (var b in Live()) if (b.started) { GUI.matrix = Matrix4x4.identity; Call(b, "OnGUI"); }
+            foreach (var b in Live()) if (b.live && b.started) { GUI.matrix = Matrix4x4.identity; Call(b, "OnGUI"); }
             tap = null;
 
             foreach (var o in doomed.ToArray()) Remove(o);
