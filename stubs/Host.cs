@@ -148,7 +148,7 @@ namespace StandIn
 
         internal static void ActiveChanged(GameObject g)
         {
-            if (building || g == null) return;
+            if (building) return;
             if (g.activeInHierarchy) Activate(g);
             else foreach (var b in Tree(g).SelectMany(o => o.components).OfType<Behaviour>()) b.live = false;
         }

@@ -12,9 +12,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
 
-        public virtual string name { get => objectName; set => objectName = value; }
+        public virtual string name { get; set; }
 
         internal virtual bool IsDestroyed => destroyed;
 
@@ -54,10 +53,6 @@ namespace UnityEngine
             Attach(transform);
             Host.Join(this);
         }
-
-        public GameObject() : this("New Game Object") { }
-
-        internal override bool IsDestroyed => destroyed;
 
         public bool activeSelf => self;
         public bool activeInHierarchy => self && inScene && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

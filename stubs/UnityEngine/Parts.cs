@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Animation : Component
     {
         string playing;
-        public bool isPlaying => playing != null;
         public bool IsPlaying(string name) => playing == name;
         public void Play(string animation) => playing = animation;
         public void Stop() => playing = null;

@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time => (float)Host.time;
         public static float timeScale { get; set; } = 1;
     }
 
