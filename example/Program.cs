@@ -37,8 +37,14 @@ while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
                 else target.SendMessage(words[2]);
                 Host.Frame();
                 break;
+            case "slide":
+                var slider = Host.Find(words[1])?.GetComponent<UISlider>();
+                if (slider == null) { Console.WriteLine("no slider named " + words[1]); break; }
+                slider.value = Number(words[2]);
+                Host.Frame();
+                break;
             case "show": Show(); break;
-            default: Console.WriteLine("actions: wait S | key NAME | tap X Y | send OBJECT METHOD [ARG] | show"); break;
+            default: Console.WriteLine("actions: wait S | key NAME | tap X Y | send OBJECT METHOD [ARG] | slide OBJECT VALUE | show"); break;
         }
     }
     catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
@@ -51,16 +57,22 @@ return 0;
 
 static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
+static string Invariant(float value) => value.ToString(CultureInfo.InvariantCulture);
+
 static object Argument(string word) =>
     int.TryParse(word, out var i) ? i : float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : word;
 
 static void Show()
 {
-    Console.WriteLine("scene " + Host.Scene + ", timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+    Console.WriteLine("scene " + Host.Scene + ", timeScale " + Invariant(Time.timeScale));
     foreach (var g in Host.Objects.Where(g => g.activeInHierarchy))
     {
         var text = g.GetComponent<UILabel>()?.text ?? g.GetComponent<UnityEngine.UI.Text>()?.text;
-        Console.WriteLine("  " + g.name + (text == null ? "" : ": " + text));
+        var audio = g.GetComponent<AudioSource>();
+        var slider = g.GetComponent<UISlider>();
+        Console.WriteLine("  " + g.name + (text == null ? "" : ": " + text) + " at " + g.transform.position
+            + (audio == null ? "" : ", audio " + (audio.isPlaying ? "playing" : "stopped") + (audio.mute ? ", muted" : "") + ", volume " + Invariant(audio.volume))
+            + (slider == null ? "" : ", slider " + Invariant(slider.value)));
     }
     foreach (var drawn in Host.Drawn) Console.WriteLine("  drew " + drawn);
 }

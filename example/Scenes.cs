@@ -109,6 +109,10 @@ public static class Scenes
 
         var roads = Obj("RoadInfinite").AddComponent<RoadInfinite>();
         roads.road_ = new[] { Obj("RoadPiece1", roads.gameObject), Obj("RoadPiece2", roads.gameObject, z: 1996) };
+        // Each road piece has its two side barriers, which the cars' side rays, 1 unit up, see.
+        foreach (var piece in roads.road_)
+            foreach (var (side, x) in new[] { ("LeftBarrier", -8f), ("RightBarrier", 8f) })
+                Box(Obj(side, piece, x: x, z: 998), 1, 4, 1996);
         var creat = Obj("CreatRoad").AddComponent<CreatRoad>();
         creat.road_ = Host.Prefab(Obj("RoadSection"));
         creat.init_ = new Vector3(0, 0, 50);

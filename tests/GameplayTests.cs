@@ -378,14 +378,12 @@ public class GameplayTests : SceneTest
     public void J24_CarWithAFreeSideReturnsToTheMiddleAndABlockedOneHoldsItsLane()
     {
         Load("Hud");
-        var wall = new GameObject("Wall");
-        wall.transform.position = new Vector3(-10, 0, 160);
-        wall.AddComponent<Collider>().size = new Vector3(1, 4, 400);
         Wait(2);
         var car = Find("Opponent_AI2").transform;
         Assert.InRange(car.position.x, 2, 3.3f);
         Assert.InRange(Get<Opponent_AI>("Opponent_AI2").w_l.localEulerAngles.y, 300, 359);
         Load("Hud");
+        Find("LeftBarrier").transform.localPosition = new Vector3(0, 0, 998);
         Wait(2);
         Assert.Equal(3.5f, Find("Opponent_AI2").transform.position.x);
     }
