@@ -254,14 +254,21 @@ public class GameplayTests : SceneTest
         Send("GameController", "GameOver");
         Send("HudController", "GameOver");
         Assert.True(Hud.gameLosepannel.activeSelf && !Hud.hudPannel.activeSelf && !Find("TopBar").activeSelf);
+        Tap(929, 592);
+        Assert.Contains("ads: callIVideo", Log);
+        Assert.Equal(0f, Time.timeScale);
         PlayerPrefs.SetInt("GameOver", 1);
         var z = Bike.position.z;
         Send("HudController", "ContinueWork");
         Assert.True(!Hud.gameLosepannel.activeSelf && Hud.hudPannel.activeSelf && !Control.gameOver);
-        Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
-        Assert.Equal(z + 50, Bike.position.z, 2);
+        Assert.Equal((0, 1f), (PlayerPrefs.GetInt("GameOver"), Time.timeScale));
+        Assert.InRange(Bike.position.z - z, 50, 50.6f);
         Assert.Contains("bike: ResetGame", Log);
         Assert.Contains("spawner: ResetSpan", Log);
+        Wait(1.9f);
+        Assert.Single(Log.Split('\n'), l => l == "Reseted");
+        Wait(0.2f);
+        Assert.Equal(2, Log.Split('\n').Count(l => l == "Reseted"));
     }
 
     [Fact]
@@ -288,6 +295,7 @@ public class GameplayTests : SceneTest
         Send("HudController", "RestTimer");
         Assert.Equal(1f, Time.timeScale);
         Assert.InRange(Hud.timeVal, 9.5f, 10);
+        Assert.True(Find("Bike1").GetComponent<BikeControlMain>().enabled);
     }
 
     [Fact]

@@ -487,6 +487,7 @@ public class GameControl : MonoBehaviour
 		}
 		if(GUI.Button(new Rect(Swidth/2 + 190,Sheight/2 + 120,198,144),"",menu_btn_reward))
 		{
+			GameObject.Find("GameObjectRise").SendMessage("callIVideo");
 		}
 	}
 	public static void AutoResize(int screenWidth, int screenHeight)

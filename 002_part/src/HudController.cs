@@ -408,6 +408,7 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 		/// </summary>
 		void ContinueWork() {
 			PlayerPrefs.SetInt("GameOver",0);
+			Time.timeScale = 1;
 			hudPannel.SetActive(true);
 		 	gameLosepannel.SetActive(false);
 			Player.SendMessage("ResetGame");
@@ -470,6 +471,7 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 			timesUpPannel.SetActive(false);
 			hudPannel.SetActive(true);
 			onceBoolOver = false;
+			GameObject.Find("GameController").SendMessage("ShowComponent");
 			Debug.Log("Over");
 		}
 		bool onceBoolOver;
