@@ -262,7 +262,8 @@ public class GameplayTests : SceneTest
         Send("HudController", "ContinueWork");
         Assert.True(!Hud.gameLosepannel.activeSelf && Hud.hudPannel.activeSelf && !Control.gameOver);
         Assert.Equal((0, 1f), (PlayerPrefs.GetInt("GameOver"), Time.timeScale));
-        Assert.InRange(Bike.position.z - z, 50, 50.6f);
+        // ContinueWork moves the bike 50 ahead; the frame it ends, at timeScale 1 again, rides half a unit more.
+        Assert.Equal(z + 50.5f, Bike.position.z, 2);
         Assert.Contains("bike: ResetGame", Log);
         Assert.Contains("spawner: ResetSpan", Log);
         Wait(1.9f);
