@@ -119,6 +119,9 @@ public class GameplayTests : SceneTest
         Assert.True(Hud.congratulationsPannel.activeSelf);
         Assert.False(Find("Bike1").activeSelf);
         Assert.Equal((100, 3, 0f), (PlayerPrefs.GetInt("HitsCount"), PlayerPrefs.GetInt("UnloackedMissioin"), Time.timeScale));
+        Key(KeyCode.Escape);
+        Key(KeyCode.Escape);
+        Assert.Equal((false, 0f), (Control.pause_, Time.timeScale));
         Wait(1);
         Assert.Equal(1, PlayerPrefs.GetInt("Gold"));
     }

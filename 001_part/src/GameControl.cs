@@ -203,9 +203,9 @@ public class GameControl : MonoBehaviour
         }
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			// Escape toggles pause only while the game is not over. Once gameOver is set, it can
-			// still unpause a paused game but never pauses a new one.
-			if(!pause_ && !gameOver)
+			// Escape toggles pause only while the game is neither over nor won. Once gameOver or
+			// gameWin is set, it can still unpause a paused game but never pauses a new one.
+			if(!pause_ && !gameOver && !gameWin)
 			{
 				pause_ = true;
 				Time.timeScale = 0;	

@@ -337,7 +337,7 @@ public class MainUi : MonoBehaviour
 					this.screenInt = 0;
 				}
 				// Title drawn at half its texture size, right aligned 200 units from the edge.
-				GUI.DrawTexture(new Rect(this.Swidth - this.Title.width - 200, 60f, this.Title.width / 2, this.Title.height / 2), this.Title);
+				GUI.DrawTexture(new Rect(this.Swidth - this.Title.width / 2 - 200, 60f, this.Title.width / 2, this.Title.height / 2), this.Title);
 				GUI.DrawTexture(new Rect(this.Swidth / 2 - this.title2_.width / 2, this.Sheight - this.title2_.height, this.title2_.width, this.title2_.height), this.title2_);
 			}
 		}

@@ -87,14 +87,13 @@ public class Opponent_AI : MonoBehaviour
 	{	
 		RaycastHit hit = default(RaycastHit);
 		RaycastHit hit2 = default(RaycastHit);
-		// When a ray hits nothing, distance stays 0, which reads as within 4.5. An empty side
-		// therefore counts as not free, and only a hit farther than 4.5 marks the side free.
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.left, out hit2, 100);	
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.right, out hit, 100);
+		// A side is free when its ray hits nothing or hits farther than 4.5.
+		bool hit_left = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.left, out hit2, 100);	
+		bool hit_right = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.right, out hit, 100);
 		bool block_right = default(bool);
 		bool block_left = default(bool);		
-		if(!(hit.distance <= 4.5f))block_right = true;
-		if(!(hit2.distance <= 4.5f))block_left = true;
+		if(!hit_right || !(hit.distance <= 4.5f))block_right = true;
+		if(!hit_left || !(hit2.distance <= 4.5f))block_left = true;
 
 		int randRand = default(int);
 			// Cars sitting in an outer lane (beyond ±0.75) return to the centre when the opposite

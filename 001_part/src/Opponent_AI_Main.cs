@@ -72,24 +72,23 @@ public class Opponent_AI_Main : MonoBehaviour {
 	RaycastHit l_frontHit=new RaycastHit();
 
 		// Probe one unit above the pivot, sideways to the left, up to 100 units.
-		Physics.Raycast(new Vector3(transform.position.x,
+		bool l_hit=Physics.Raycast(new Vector3(transform.position.x,
                         transform.position.y+1,
                         transform.position.z), 
                         new Vector3(-1,0,0), out l_frontHit,100);	
 		
 		RaycastHit r_frontHit=new RaycastHit();
 
-		Physics.Raycast(new Vector3(transform.position.x,
+		bool r_hit=Physics.Raycast(new Vector3(transform.position.x,
                         transform.position.y+1,
                         transform.position.z), 
                         new Vector3(1,0,0), out r_frontHit,100);
 		
 		bool L_N,R_N;
 		
-		// A miss leaves distance at 0, so an empty side counts as blocked just like an obstacle
-		// within 4.5 units.
-		if(l_frontHit.distance > 4.5f) L_N=true; else  L_N=false;
-		if(r_frontHit.distance >  4.5f)  R_N=true; else R_N=false;
+		// A side is free when its ray misses or hits farther than 4.5 units.
+		if(!l_hit || l_frontHit.distance > 4.5f) L_N=true; else  L_N=false;
+		if(!r_hit || r_frontHit.distance >  4.5f)  R_N=true; else R_N=false;
 		
 		
 		// Off-centre vehicles return to the middle lane first, if the side they would move toward
