@@ -215,10 +215,10 @@ public class MenuTests : SceneTest
         Wait(0.05f);
         var music = Get<AudioSource>("NguiMainContorller");
         Send("NguiMainContorller", "AudioOff");
-        Assert.Equal(1, PlayerPrefs.GetInt("MusicStatus"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MusicStatus"));
         Assert.False(music.isPlaying);
         Send("NguiMainContorller", "AudioON");
-        Assert.Equal(0, PlayerPrefs.GetInt("MusicStatus"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MusicStatus"));
         Assert.True(music.isPlaying && music.loop);
         Menu.Music.value = 0.25f;
         Send("NguiMainContorller", "MusicSlideVal");
@@ -311,7 +311,8 @@ public class MenuTests : SceneTest
         Load("bike_select");
         Send("toggleButtonNew", "clickButton1");
         Assert.Equal((false, true), (Find("btnOn").activeSelf, Find("btnOff").activeSelf));
-        Send("toggleButtonNew", "clickButton2");
+        Get<toggleButtonNew>("toggleButtonNew").clickButton2(); // as a bound click event calls it
+        Host.Frame();
         Assert.Equal((true, false), (Find("btnOn").activeSelf, Find("btnOff").activeSelf));
     }
 
@@ -330,10 +331,15 @@ public class MenuTests : SceneTest
     [Fact]
     public void J12_MenuMusicFollowsTheStoredMusicSetting()
     {
-        PlayerPrefs.SetInt("MusicStatus", 1);
+        Load("bike_select");
+        Wait(0.05f);
+        Send("NguiMainContorller", "AudioOff");
         Load("bike_select");
         Wait(0.05f);
         Assert.True(Get<AudioSource>("music_manager").mute);
+        Assert.False(Get<AudioSource>("NguiMainContorller").isPlaying);
+        Assert.True(Menu.AudioOffButton.activeSelf && !Menu.AudioOnButton.activeSelf);
+        Send("NguiMainContorller", "AudioON");
         Load("bike_select");
         Wait(0.05f);
         Assert.False(Get<AudioSource>("music_manager").mute);

@@ -6,8 +6,8 @@ public class music_manager : MonoBehaviour {
 	public void Start () 
 	{
 	
-		// A stored 0, or no saved key, leaves the music audible.
-		if (PlayerPrefs.GetInt ("MusicStatus") == 0)
+		// A stored 1 (music on), or no saved key, leaves the music audible.
+		if (PlayerPrefs.GetInt ("MusicStatus", 1) == 1)
 			GetComponent<AudioSource>().mute = false;
 		else
 			GetComponent<AudioSource>().mute = true;

@@ -73,8 +73,6 @@ public class NguiMainContorller : MonoBehaviour {
 		if (!PlayerPrefs.HasKey ("MusicStatus")) {
 			PlayerPrefs.SetInt ("MusicStatus", 1);
 			Invoke ("CallAudioOnce",1.0f);
-		} else {
-			PlayerPrefs.SetInt ("MusicStatus",1);
 		}
 
 		// This gives Gold a stored value before the labels read it. GetInt on a missing key
@@ -384,13 +382,13 @@ public class NguiMainContorller : MonoBehaviour {
 	}
 
 	public void AudioOff () {
-		PlayerPrefs.SetInt ("MusicStatus",1);
+		PlayerPrefs.SetInt ("MusicStatus",0);
 		GetComponent<AudioSource>().clip = playBg;
 		GetComponent<AudioSource>().loop = false;
 		GetComponent<AudioSource>().Stop();
 	}
 	public void AudioON () {
-		PlayerPrefs.SetInt ("MusicStatus",0);
+		PlayerPrefs.SetInt ("MusicStatus",1);
 		GetComponent<AudioSource>().clip = playBg;
 		GetComponent<AudioSource>().loop = true;
 		GetComponent<AudioSource>().Play();

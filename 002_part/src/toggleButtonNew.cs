@@ -15,7 +15,7 @@ public class toggleButtonNew : MonoBehaviour {
     /// <summary>
     /// After either method, exactly one of btnOn and btnOff is active.
     /// </summary>
-    private void clickButton1()
+    public void clickButton1()
     {
         btnOn.SetActive(false);
         btnOff.SetActive(true);
@@ -24,7 +24,7 @@ public class toggleButtonNew : MonoBehaviour {
     /// <summary>
     /// Reverses clickButton1.
     /// </summary>
-    private void clickButton2()
+    public void clickButton2()
     {
         btnOn.SetActive(true);
         btnOff.SetActive(false);
