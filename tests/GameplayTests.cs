@@ -273,6 +273,8 @@ public class GameplayTests : SceneTest
         Assert.Single(Log.Split('\n'), l => l == "Reseted");
         Wait(0.2f);
         Assert.Equal(2, Log.Split('\n').Count(l => l == "Reseted"));
+        Send("GameController", "GameOver");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]

@@ -160,6 +160,7 @@ public class GameControl : MonoBehaviour
     public virtual void ResetFunction() {
         gameOver = false;
         gameOverCall = false;
+        once_over = false;
 		Debug.Log("Reseted");
     }
 
@@ -428,8 +429,8 @@ public class GameControl : MonoBehaviour
 		if(gameOver)
 			GameOver_popup();
 		
-		// once_over makes this freeze apply once. Later frames do not re-assert timeScale, so
-		// Resume or Retry can change it.
+		// once_over makes this freeze apply once per game over (ResetFunction clears it). Later
+		// frames do not re-assert timeScale, so Resume or Retry can change it.
 		if(gameOver && !once_over) {
 			once_over = true;
 			Time.timeScale = 0;	
