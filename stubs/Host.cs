@@ -329,6 +329,8 @@ namespace StandIn
 
         internal static void CancelInvoke(MonoBehaviour owner) => timers.RemoveAll(t => t.owner == (object)owner && t.routine == null);
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method) => timers.Exists(t => t.owner == (object)owner && t.method == method);
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var timer = new Timer { owner = owner, routine = routine };

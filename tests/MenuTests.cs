@@ -128,6 +128,7 @@ public class MenuTests : SceneTest
         Assert.True(Menu.DailyBonusPannel.activeSelf);
         Assert.False(Menu.MenuPannel.activeSelf);
         Assert.Equal(1f, PlayerPrefs.GetFloat("Music"));
+        Wait(1f);
         Assert.True(Menu.AudioOnButton.activeSelf);
         Load("bike_select");
         Wait(0.05f);

@@ -86,7 +86,7 @@ public class NguiMainContorller : MonoBehaviour {
 			AudioOffLbl.SetActive (true);
 			AudioOnButton.SetActive (false);
 			AudioOnLbl.SetActive (false);
-		} else {
+		} else if (!IsInvoking ("CallAudioOnce")) {
 			AudioON ();
 			AudioOnButton.SetActive (true);
 		}

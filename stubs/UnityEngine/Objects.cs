@@ -133,6 +133,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Invoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Host.CancelInvoke(this);
+        public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
     }
 
     public enum Space { World, Self }
