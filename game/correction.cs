@@ -50,7 +50,7 @@ public class correction : MonoBehaviour
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
 		// Same scaling as MainUi.AutoResize: screen size divided by reference size on each axis.
-		Vector2 vector = new Vector2(Screen.width / Boo.Lang.Runtime.RuntimeServices.UnboxSingle(screenWidth), Screen.height / Boo.Lang.Runtime.RuntimeServices.UnboxSingle(screenHeight));
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(vector.x, vector.y, 1));
+		Vector2 resizeRatio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1));
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-ins for outside code that the game's scripts call: NGUI's UILabel and UISlider, Unity UI's
-// Text, the namespace UnityEngine.SceneManagement, the Boo and UnityScript runtimes' conversions,
-// and Standard Assets' SmoothFollow camera. Written from their callers; not the makers' code.
-using System;
+// Text, the namespace UnityEngine.SceneManagement and Standard Assets' SmoothFollow camera.
+// Written from their callers; not the makers' code.
 using UnityEngine;
 
 /// <summary>NGUI label: its text.</summary>
@@ -42,20 +41,4 @@ namespace UnityEngine.SceneManagement
 {
     /// <summary>Present only so that the namespace exists for the scripts' using directive.</summary>
     internal static class SceneNamespace { }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static float UnboxSingle(object value) => Convert.ToSingle(value);
-    }
-}
-
-namespace UnityScript.Lang
-{
-    public static class UnityBuiltins
-    {
-        public static float parseFloat(int value) => value;
-    }
 }
