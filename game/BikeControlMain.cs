@@ -6,15 +6,15 @@ using Object = UnityEngine.Object;
 public class BikeControlMain : MonoBehaviour
 {
 
-    public BikeControlMain() : base()
+    public BikeControlMain()
     {
     }
 
-    public virtual new void Start()
+    public virtual void Start()
     {
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
         // Moves forward 30 units per second whatever the frame rate; at 60 fps that is 0.5 units
         // per frame.
@@ -24,7 +24,7 @@ public class BikeControlMain : MonoBehaviour
         position.z = newZ;
         bikeTransform.position = position;
     }
-    public virtual new void Main()
+    public virtual void Main()
     {
     }
 }

@@ -10,19 +10,19 @@ public class BikeSound : MonoBehaviour
     /// </summary>
     public AudioClip eng_start;
     public AudioClip eng_drive;
-    public BikeSound() : base()
+    public BikeSound()
     {
     }
 
-    public virtual new void Start()
+    public virtual void Start()
     {
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
     }
 
-    public virtual new void Main()
+    public virtual void Main()
     {
     }
 }

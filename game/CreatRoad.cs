@@ -11,18 +11,18 @@ public class CreatRoad : MonoBehaviour
     public float inc_;
     public GameObject cam_;
     public bool bool_;
-    public CreatRoad() : base()
+    public CreatRoad()
     {
         this.inc_ = 23.44677f;
     }
 
-    public virtual new void Start()
+    public virtual void Start()
     {
         this.cam_ = GameObject.FindGameObjectWithTag("MainCamera");
         this.bool_ = false;
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
         // Spawns one section ahead once the camera passes 20 units before init_; bool_ keeps it to
         // one spawn per section.
@@ -46,7 +46,7 @@ public class CreatRoad : MonoBehaviour
             Destroy(this.gameObject);
         }
     }
-    public virtual new void Main()
+    public virtual void Main()
     {
     }
 }

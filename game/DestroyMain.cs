@@ -6,19 +6,19 @@ using Object = UnityEngine.Object;
 public class DestroyMain : MonoBehaviour
 {
 
-    public DestroyMain() : base()
+    public DestroyMain()
     {
     }
 
-    public virtual new void Start()
+    public virtual void Start()
     {
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
     }
 
-    public virtual new void OnTriggerEnter(Collider bj)
+    public virtual void OnTriggerEnter(Collider bj)
     {
         // Only objects tagged "Hurdle" are removed; anything else passing the end trigger stays.
         if (bj.gameObject.transform.tag.Equals("Hurdle"))
@@ -27,7 +27,7 @@ public class DestroyMain : MonoBehaviour
         }
     }
 
-    public virtual new void Main()
+    public virtual void Main()
     {
     }
 }

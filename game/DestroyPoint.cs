@@ -9,23 +9,23 @@ public class DestroyPoint : MonoBehaviour
     public float distance;
     public GameControl gameControl;
     public bool lockTrigger;
-    public DestroyPoint() : base()
+    public DestroyPoint()
     {
     }
 
-    public virtual new void Start()
+    public virtual void Start()
     {
         this.gameControl = (GameControl)GameObject.FindWithTag("GameController").GetComponent("GameControl");
         // Follows the bike chosen by "Bike_Num", defaulting to index 0 when no choice is saved.
         this.player = gameControl.bikes_[PlayerPrefs.GetInt("Bike_Num", 0)];
     }
 
-    public virtual new void resetTrigger()
+    public virtual void resetTrigger()
     {
         this.lockTrigger = false;
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
         // Destroys this object once it lies more than distance behind the player on z; nothing
         // happens while player is null.
@@ -35,7 +35,7 @@ public class DestroyPoint : MonoBehaviour
         }
     }
 
-    public virtual new void Main()
+    public virtual void Main()
     {
     }
 }
