@@ -29,12 +29,9 @@ public class CreatRoad : MonoBehaviour
         if (!(this.cam_.transform.position.z <= this.init_.z - 20) && !this.bool_)
         {
             this.bool_ = true;
-            var nextInit = this.init_;
             // Each new section sits inc_ further along z, so sections join end to end.
-            nextInit.z = this.init_.z + this.inc_;
-            this.init_ = nextInit;
-            var spawnPosition = new Vector3(this.init_.x, this.init_.y, this.init_.z);
-            Instantiate(this.road_, spawnPosition, Quaternion.identity);
+            this.init_.z = this.init_.z + this.inc_;
+            Instantiate(this.road_, this.init_, Quaternion.identity);
         }
 
         if (this.cam_.transform.position.z <= this.init_.z + 100)

@@ -29,7 +29,7 @@ public class DestroyPoint : MonoBehaviour
     {
         // Destroys this object once it lies more than distance behind the player on z; nothing
         // happens while player is null.
-        if ((Object)this.player != (Object)null && !(this.gameObject.transform.position.z >= this.player.transform.position.z - this.distance))
+        if (this.player != null && !(this.gameObject.transform.position.z >= this.player.transform.position.z - this.distance))
         {
             Destroy(this.gameObject);
         }

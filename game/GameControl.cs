@@ -218,8 +218,6 @@ public class GameControl : MonoBehaviour
 			}
 		}
 
-		int HitsT = default(int);
-		HitsT = PlayerPrefs.GetInt("HitsCount");
 		// Win checks run every frame. The winOnce guard on each branch keeps WinGame and the
 		// unlock write to a single call.
 		if (!pause_ && !gameOver ) {
@@ -386,8 +384,6 @@ public class GameControl : MonoBehaviour
 		AutoResize(Swidth,Sheight);
 		if(!gamePlay )
 		{
-	int val = default(int);
-	val = PlayerPrefs.GetInt("selectedMap");
             // Both start buttons run the same sequence. In mode 0, missions 5, 9 and 10 are the
             // ones whose win checks count heli or zombie hits, and they enable heliWork.
             if (GUI.Button(new Rect(Swidth / 2 - 50, Sheight / 2 + 50, 217, 103), "", Fingure_btn)) {
@@ -471,9 +467,8 @@ public class GameControl : MonoBehaviour
 	public virtual void GameOver_popup()
 	{
 		GUI.DrawTexture(new Rect(Swidth/2-gameover_bg.width/2,Sheight/2-gameover_bg.height/2,gameover_bg.width,gameover_bg.height),gameover_bg);	
-		float distance =default(float);
 		// Score is forward distance divided by 200. For example, z = 3000 shows "15 km".
-		distance = bikes_[PlayerPrefs.GetInt("Bike_Num")].transform.position.z /200;
+		float distance = bikes_[PlayerPrefs.GetInt("Bike_Num")].transform.position.z /200;
 		GUI.Label(new Rect(Swidth/2-250,Sheight/2+20,300,100),"Score      : " + distance.ToString("F0") + " km",textStyle);
 		GUI.Label(new Rect(Swidth/2-250,Sheight/2+70,300,100),"High Score : " + (PlayerPrefs.GetFloat("HighScore",0)).ToString("F0") + " km",textStyle);						
 		if(GUI.Button(new Rect(Swidth/2 - 160,Sheight/2 + 120,118,134),"",menu_btn))

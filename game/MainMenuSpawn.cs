@@ -33,7 +33,7 @@ public class MainMenuSpawn : MonoBehaviour {
 			index++;
 		else
 			index=0;
-		var cube=Instantiate(cars[index],gameObject.transform.position,gameObject.transform.rotation);
+		Instantiate(cars[index],gameObject.transform.position,gameObject.transform.rotation);
 	
 	}
 }

@@ -167,15 +167,14 @@ public class MainUi : MonoBehaviour
 			{
 				// Each level from 2 to 6 shows the lock image over its picture while its
 				// selectedMapNUnlock key is 0, which is also the value when the key is absent.
-				int num = this.selectedMap;
-				if (num == 1)
+				if (this.selectedMap == 1)
 				{
 
 					GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map1);
 				}
 				else
 				{
-					if (num == 2)
+					if (this.selectedMap == 2)
 					{
 						GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map2);
 						if (PlayerPrefs.GetInt("selectedMap2Unlock") == 0)
@@ -185,7 +184,7 @@ public class MainUi : MonoBehaviour
 					}
 					else
 					{
-						if (num == 3)
+						if (this.selectedMap == 3)
 						{
 							GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map3);
 							if (PlayerPrefs.GetInt("selectedMap3Unlock") == 0)
@@ -195,7 +194,7 @@ public class MainUi : MonoBehaviour
 						}
 						else
 						{
-							if (num == 4)
+							if (this.selectedMap == 4)
 							{
 								GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map4);
 								if (PlayerPrefs.GetInt("selectedMap4Unlock") == 0)
@@ -205,7 +204,7 @@ public class MainUi : MonoBehaviour
 							}
 							else
 							{
-								if (num == 5)
+								if (this.selectedMap == 5)
 								{
 									GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map5);
 									if (PlayerPrefs.GetInt("selectedMap5Unlock") == 0)
@@ -215,7 +214,7 @@ public class MainUi : MonoBehaviour
 								}
 								else
 								{
-									if (num == 6)
+									if (this.selectedMap == 6)
 									{
 										GUI.DrawTexture(new Rect(this.Swidth / 2 - 640 + 320f, this.Sheight / 2 - 172f, 550f, 450f), this.map6);
 										if (PlayerPrefs.GetInt("selectedMap6Unlock") == 0)

@@ -22,8 +22,6 @@ public class Opponent_AI : MonoBehaviour
 		// This expects exactly one object tagged GameController with a GameControl component. If
 		// the lookup fails, the cast or the later gameOver reads throw.
 		game_control = (GameControl) GameObject.FindGameObjectWithTag("GameController").GetComponent("GameControl");	
-		int rand_ =default(int);
-		rand_ = Random.RandomRange(0,10);
 	}
 
 	public virtual void  Start()
@@ -40,10 +38,9 @@ public class Opponent_AI : MonoBehaviour
 	public virtual void  Update()
 	{	
 		if(dest_) return;
-		float speedKMH = default(float);
 		// Converts m/s to km/h. Torque is applied only below 40 km/h, which caps cruising speed
 		// without any braking.
-		speedKMH = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+		float speedKMH = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
 		if(!game_control.gameOver )
 		{
 			// The else belongs to the inner if. When Ai_ is false, neither the timer nor AI runs,
@@ -85,17 +82,16 @@ public class Opponent_AI : MonoBehaviour
 	
 	public virtual void  AI()
 	{	
-		RaycastHit hit = default(RaycastHit);
-		RaycastHit hit2 = default(RaycastHit);
+		RaycastHit hit;
+		RaycastHit hit2;
 		// A side is free when its ray hits nothing or hits farther than 4.5.
 		bool hit_left = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.left, out hit2, 100);	
 		bool hit_right = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.right, out hit, 100);
-		bool block_right = default(bool);
-		bool block_left = default(bool);		
+		bool block_right = false;
+		bool block_left = false;
 		if(!hit_right || !(hit.distance <= 4.5f))block_right = true;
 		if(!hit_left || !(hit2.distance <= 4.5f))block_left = true;
 
-		int randRand = default(int);
 			// Cars sitting in an outer lane (beyond ±0.75) return to the centre when the opposite
 			// side is free. Otherwise des_x is left unchanged.
 			if(cur_x > 0.75f && block_left != false)
@@ -106,7 +102,7 @@ public class Opponent_AI : MonoBehaviour
 			{
 				// This is a coin flip. The right lane (3.5) is chosen only on a 1 with the right
 				// side free. Otherwise the left lane is used if free.
-				randRand=  Random.Range(0,2);
+				int randRand = Random.Range(0,2);
 				if(randRand >0 && block_right != false)
 					des_x = 3.5f;
 				else if(block_left)
@@ -116,12 +112,10 @@ public class Opponent_AI : MonoBehaviour
 	
 	public virtual void  LineChange()
 	{
-		float x_pos = default(float);
 		// The lerp factor is deltaTime * 0.2, so each frame closes a small fraction of the gap.
 		// For example, at 60 fps a 3.5 gap shrinks by about 0.0117 per frame.
-		x_pos = Mathf.Lerp(this.gameObject.transform.position.x, des_x, Time.deltaTime * 0.2f);
-		Vector3 tempPos = default(Vector3);
-		tempPos = this.gameObject.transform.position;
+		float x_pos = Mathf.Lerp(this.gameObject.transform.position.x, des_x, Time.deltaTime * 0.2f);
+		Vector3 tempPos = this.gameObject.transform.position;
 		tempPos.x = x_pos;
 		this.gameObject.transform.position =tempPos;
 		cur_x = this.gameObject.transform.position.x;
@@ -140,10 +134,8 @@ public class Opponent_AI : MonoBehaviour
 	
 	public virtual void  StraightLine()
 	{
-		float y = default(float);
-		y = Mathf.LerpAngle(w_l.localEulerAngles.y, 0,Time.deltaTime * 4);
-		Vector3 z = default(Vector3);
-		z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, 0,Time.deltaTime * 4);
+		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, 0,Time.deltaTime * 4);
 		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;
@@ -157,27 +149,19 @@ public class Opponent_AI : MonoBehaviour
 		
 		// Pitch and roll are zeroed every straight frame so bumps and collisions cannot leave the
 		// car tilted.
-		int x = default(int);
-		x = 0;
-		Vector3 w = default(Vector3);
-		w = gameObject.transform.eulerAngles;
-		w.x=x;
+		Vector3 w = gameObject.transform.eulerAngles;
+		w.x = 0;
 		gameObject.transform.eulerAngles = w;
 
-		int h = default(int);
-		h = 0;
-		Vector3 hi = default(Vector3);
-		hi = gameObject.transform.eulerAngles;
-		hi.z = h;
+		Vector3 hi = gameObject.transform.eulerAngles;
+		hi.z = 0;
 		gameObject.transform.eulerAngles = hi;
 	}
 	
 	public virtual void  LineChangeleft()
 	{
-		float y = default(float);
-		y = Mathf.LerpAngle(w_l.localEulerAngles.y, -30,Time.deltaTime * 2);
-		Vector3 z = default(Vector3);
-		z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, -30,Time.deltaTime * 2);
+		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, -30,Time.deltaTime * 2);		
 		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;
@@ -190,10 +174,8 @@ public class Opponent_AI : MonoBehaviour
 	
 	public virtual void  LineChangeright()
 	{
-		float y = default(float);
-		y = Mathf.LerpAngle(w_l.localEulerAngles.y, 30,Time.deltaTime);
-		Vector3 z = default(Vector3);
-		z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, 30,Time.deltaTime);
+		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, 30,Time.deltaTime);
 		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;

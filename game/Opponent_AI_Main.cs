@@ -145,8 +145,8 @@ public class Opponent_AI_Main : MonoBehaviour {
 		
 		// Pitch and roll are zeroed each frame so collisions cannot tip the body over while it
 		// drives straight.
-		int b_=0;Vector3 bb_=gameObject.transform.eulerAngles; bb_.x=b_; gameObject.transform.eulerAngles=bb_;
-		int c_=0;Vector3 cc_=gameObject.transform.eulerAngles; cc_.z=c_; gameObject.transform.eulerAngles=cc_;
+		Vector3 bb_=gameObject.transform.eulerAngles; bb_.x=0; gameObject.transform.eulerAngles=bb_;
+		Vector3 cc_=gameObject.transform.eulerAngles; cc_.z=0; gameObject.transform.eulerAngles=cc_;
 		
 		
 	}

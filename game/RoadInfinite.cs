@@ -22,7 +22,7 @@ public class RoadInfinite : MonoBehaviour {
 	{
 		// -1 disables screen dimming while the road runs.
 		Screen.sleepTimeout = -1;
-		this.cam_ = ((GameObject) GameObject.FindGameObjectWithTag("MainCamera"));
+		this.cam_ = GameObject.FindGameObjectWithTag("MainCamera");
 		this.bool_ = false;
 	}
 	
@@ -40,11 +40,9 @@ public class RoadInfinite : MonoBehaviour {
 			{
 				this.i = 0;
 			}
-			float single_ = this.road_[this.i].transform.position.z + this.inc_ * 2;
-			Vector3 transform_ = this.road_[this.i].transform.position;
-			float num = single_;
-			transform_.z = num;
-			this.road_[this.i].transform.position = transform_;
+			Vector3 position = this.road_[this.i].transform.position;
+			position.z = this.road_[this.i].transform.position.z + this.inc_ * 2;
+			this.road_[this.i].transform.position = position;
 		}
 	}
 

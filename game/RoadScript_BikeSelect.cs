@@ -23,16 +23,12 @@ public class RoadScript_BikeSelect : MonoBehaviour {
 		// so road_ is expected to hold two entries.
 		if (this.road_[this.i].transform.position.x > 0.02f)
 		{
-			float single_ = this.road_[0].transform.position.x - Time.deltaTime * this.speed;
-			Vector3 transform_ = this.road_[0].transform.position;
-			float num = single_;
-			transform_.x = num;
-			this.road_[0].transform.position = transform_;
-			float single_1 = this.road_[1].transform.position.x - Time.deltaTime * this.speed;
-			Vector3 vector3_1 = this.road_[1].transform.position;
-			float num1 = single_1;
-			vector3_1.x = num1;
-			this.road_[1].transform.position = vector3_1;
+			Vector3 position = this.road_[0].transform.position;
+			position.x = this.road_[0].transform.position.x - Time.deltaTime * this.speed;
+			this.road_[0].transform.position = position;
+			position = this.road_[1].transform.position;
+			position.x = this.road_[1].transform.position.x - Time.deltaTime * this.speed;
+			this.road_[1].transform.position = position;
 		}
 		else
 		{
@@ -46,11 +42,9 @@ public class RoadScript_BikeSelect : MonoBehaviour {
 			}
 			// The piece that takes over as i is reset to x = 124, which must match the length of
 			// one piece for a seamless loop.
-			float single_2 = 124f;
-			Vector3 transform_1 = this.road_[this.i].transform.position;
-			float num2 = single_2;
-			transform_1.x = num2;
-			this.road_[this.i].transform.position = transform_1;
+			Vector3 position = this.road_[this.i].transform.position;
+			position.x = 124f;
+			this.road_[this.i].transform.position = position;
 		}
 	}
 

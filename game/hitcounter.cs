@@ -20,8 +20,7 @@ public class hitcounter : MonoBehaviour
 		// at 0 when the key is absent.
 		if (bj.gameObject.transform.tag.Equals("Player"))
 		{
-			int num;
-			num = PlayerPrefs.GetInt("PunchCount");
+			int num = PlayerPrefs.GetInt("PunchCount");
 			num++;
 			PlayerPrefs.SetInt("PunchCount", num);
 			Debug.Log("punchhits");

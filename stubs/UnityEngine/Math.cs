@@ -93,6 +93,5 @@ namespace UnityEngine
 
         /// <summary>Integers: min inclusive, max exclusive.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
-        public static int RandomRange(int min, int max) => Range(min, max);
     }
 }
