@@ -82,30 +82,30 @@ public class Opponent_AI : MonoBehaviour
 	
 	public virtual void  AI()
 	{	
-		RaycastHit hit;
-		RaycastHit hit2;
+		RaycastHit rightHit;
+		RaycastHit leftHit;
 		// A side is free when its ray hits nothing or hits farther than 4.5.
-		bool hit_left = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.left, out hit2, 100);	
-		bool hit_right = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.right, out hit, 100);
-		bool block_right = false;
-		bool block_left = false;
-		if(!hit_right || !(hit.distance <= 4.5f))block_right = true;
-		if(!hit_left || !(hit2.distance <= 4.5f))block_left = true;
+		bool hit_left = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.left, out leftHit, 100);	
+		bool hit_right = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1,transform.position.z), Vector3.right, out rightHit, 100);
+		bool rightFree = false;
+		bool leftFree = false;
+		if(!hit_right || !(rightHit.distance <= 4.5f))rightFree = true;
+		if(!hit_left || !(leftHit.distance <= 4.5f))leftFree = true;
 
 			// Cars sitting in an outer lane (beyond ±0.75) return to the centre when the opposite
 			// side is free. Otherwise des_x is left unchanged.
-			if(cur_x > 0.75f && block_left != false)
+			if(cur_x > 0.75f && leftFree)
 				des_x = 0;
-			else if(cur_x < -0.75f && block_right != false)
+			else if(cur_x < -0.75f && rightFree)
 				des_x = 0;
 			else
 			{
 				// This is a coin flip. The right lane (3.5) is chosen only on a 1 with the right
 				// side free. Otherwise the left lane is used if free.
-				int randRand = Random.Range(0,2);
-				if(randRand >0 && block_right != false)
+				int coin = Random.Range(0,2);
+				if(coin >0 && rightFree)
 					des_x = 3.5f;
-				else if(block_left)
+				else if(leftFree)
 					des_x = -3.5f;			
 			}
 	}
@@ -135,55 +135,55 @@ public class Opponent_AI : MonoBehaviour
 	public virtual void  StraightLine()
 	{
 		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, 0,Time.deltaTime * 4);
-		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		Vector3 angles = w_l.localEulerAngles; angles.y = y ;w_l.localEulerAngles = angles;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, 0,Time.deltaTime * 4);
-		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;
+		angles = w_r.localEulerAngles; angles.y = y ;w_r.localEulerAngles = angles;
 		
 		// The body faces -90 degrees in yaw when driving straight. Lane changes tilt it to -100
 		// (left) or -80 (right).
 		y = Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -90,Time.deltaTime * 2);
-		z = gameObject.transform.localEulerAngles;
-		z.y = y;
-		gameObject.transform.localEulerAngles = z;
+		angles = gameObject.transform.localEulerAngles;
+		angles.y = y;
+		gameObject.transform.localEulerAngles = angles;
 		
 		// Pitch and roll are zeroed every straight frame so bumps and collisions cannot leave the
 		// car tilted.
-		Vector3 w = gameObject.transform.eulerAngles;
-		w.x = 0;
-		gameObject.transform.eulerAngles = w;
+		angles = gameObject.transform.eulerAngles;
+		angles.x = 0;
+		gameObject.transform.eulerAngles = angles;
 
-		Vector3 hi = gameObject.transform.eulerAngles;
-		hi.z = 0;
-		gameObject.transform.eulerAngles = hi;
+		angles = gameObject.transform.eulerAngles;
+		angles.z = 0;
+		gameObject.transform.eulerAngles = angles;
 	}
 	
 	public virtual void  LineChangeleft()
 	{
 		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, -30,Time.deltaTime * 2);
-		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		Vector3 angles = w_l.localEulerAngles; angles.y = y ;w_l.localEulerAngles = angles;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, -30,Time.deltaTime * 2);		
-		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;
+		angles = w_r.localEulerAngles; angles.y = y ;w_r.localEulerAngles = angles;
 
 		y = Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -100,Time.deltaTime);		
-		z = gameObject.transform.localEulerAngles;
-		z.y = y;
-		gameObject.transform.localEulerAngles = z;
+		angles = gameObject.transform.localEulerAngles;
+		angles.y = y;
+		gameObject.transform.localEulerAngles = angles;
 	}
 	
 	public virtual void  LineChangeright()
 	{
 		float y = Mathf.LerpAngle(w_l.localEulerAngles.y, 30,Time.deltaTime);
-		Vector3 z = w_l.localEulerAngles; z.y = y ;w_l.localEulerAngles = z;
+		Vector3 angles = w_l.localEulerAngles; angles.y = y ;w_l.localEulerAngles = angles;
 		
 		y = Mathf.LerpAngle(w_r.localEulerAngles.y, 30,Time.deltaTime);
-		z = w_r.localEulerAngles; z.y = y ;w_r.localEulerAngles = z;
+		angles = w_r.localEulerAngles; angles.y = y ;w_r.localEulerAngles = angles;
 		
 		y = Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -80,Time.deltaTime);		
-		z = gameObject.transform.localEulerAngles;
-		z.y = y;
-		gameObject.transform.localEulerAngles = z;
+		angles = gameObject.transform.localEulerAngles;
+		angles.y = y;
+		gameObject.transform.localEulerAngles = angles;
 	}
 	public virtual void  OnCollisionEnter(Collision obj)
 	{

@@ -69,48 +69,48 @@ public class Opponent_AI_Main : MonoBehaviour {
 	
 	public void AI()
 	{
-	RaycastHit l_frontHit=new RaycastHit();
+	RaycastHit leftHit=new RaycastHit();
 
 		// Probe one unit above the pivot, sideways to the left, up to 100 units.
 		bool l_hit=Physics.Raycast(new Vector3(transform.position.x,
                         transform.position.y+1,
                         transform.position.z), 
-                        new Vector3(-1,0,0), out l_frontHit,100);	
+                        new Vector3(-1,0,0), out leftHit,100);	
 		
-		RaycastHit r_frontHit=new RaycastHit();
+		RaycastHit rightHit=new RaycastHit();
 
 		bool r_hit=Physics.Raycast(new Vector3(transform.position.x,
                         transform.position.y+1,
                         transform.position.z), 
-                        new Vector3(1,0,0), out r_frontHit,100);
+                        new Vector3(1,0,0), out rightHit,100);
 		
-		bool L_N,R_N;
+		bool leftFree,rightFree;
 		
 		// A side is free when its ray misses or hits farther than 4.5 units.
-		if(!l_hit || l_frontHit.distance > 4.5f) L_N=true; else  L_N=false;
-		if(!r_hit || r_frontHit.distance >  4.5f)  R_N=true; else R_N=false;
+		if(!l_hit || leftHit.distance > 4.5f) leftFree=true; else  leftFree=false;
+		if(!r_hit || rightHit.distance >  4.5f)  rightFree=true; else rightFree=false;
 		
 		
 		// Off-centre vehicles return to the middle lane first, if the side they would move toward
 		// is reported free.
-		if(cur_x>0.75f && L_N!=false)
+		if(cur_x>0.75f && leftFree)
 		{
 			des_x=0;
 		}
 		
-		else if(cur_x<-0.75f && R_N!=false)
+		else if(cur_x<-0.75f && rightFree)
 		{
 			des_x=0;
 		}
 		
 		else
 		{
-			// Random.Range with ints excludes the upper bound, so Int_ is 0 or 1; with neither
+			// Random.Range with ints excludes the upper bound, so coin is 0 or 1; with neither
 			// side free des_x is left unchanged.
-			int Int_=Random.Range(0, 2);	
-			if(Int_>0  && R_N!=false)
+			int coin=Random.Range(0, 2);	
+			if(coin>0  && rightFree)
 			des_x=3.5f;
-			else if(L_N)
+			else if(leftFree)
 			des_x=-3.5f;
 		}
 		
@@ -145,8 +145,8 @@ public class Opponent_AI_Main : MonoBehaviour {
 		
 		// Pitch and roll are zeroed each frame so collisions cannot tip the body over while it
 		// drives straight.
-		Vector3 bb_=gameObject.transform.eulerAngles; bb_.x=0; gameObject.transform.eulerAngles=bb_;
-		Vector3 cc_=gameObject.transform.eulerAngles; cc_.z=0; gameObject.transform.eulerAngles=cc_;
+		Vector3 angles=gameObject.transform.eulerAngles; angles.x=0; gameObject.transform.eulerAngles=angles;
+		angles=gameObject.transform.eulerAngles; angles.z=0; gameObject.transform.eulerAngles=angles;
 		
 		
 	}
