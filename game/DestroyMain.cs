@@ -18,12 +18,12 @@ public class DestroyMain : MonoBehaviour
     {
     }
 
-    public virtual void OnTriggerEnter(Collider bj)
+    public virtual void OnTriggerEnter(Collider other)
     {
         // Only objects tagged "Hurdle" are removed; anything else passing the end trigger stays.
-        if (bj.gameObject.transform.tag.Equals("Hurdle"))
+        if (other.gameObject.transform.tag.Equals("Hurdle"))
         {
-            Destroy(bj.gameObject);
+            Destroy(other.gameObject);
         }
     }
 

@@ -198,10 +198,10 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 	/*************************************************************************
 	* Finger Tap short codes 
 	**************************************************************************/
-		void CountCheckPoint(int valx)
+		void CountCheckPoint(int count)
 		{
 			// The count replaces the stored value rather than adding to it.
-			checkPointCounter = valx;
+			checkPointCounter = count;
 			
 		}
 		
@@ -272,9 +272,9 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 			Debug.Log("Game Win");
 			
 			// Each win adds one to the saved Gold total.
-			int X = PlayerPrefs.GetInt("Gold");
-			X++;
-			PlayerPrefs.SetInt("Gold",X);
+			int gold = PlayerPrefs.GetInt("Gold");
+			gold++;
+			PlayerPrefs.SetInt("Gold",gold);
 		}
 		
 		void MissionCompletepannel() {
@@ -298,26 +298,26 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 		{
 			// Career mode wraps from mission 10 back to 1. Checkpoint and time attack modes stop
 			// at mission 5, and after that no reload is requested.
-			int X = 1;
+			int mission = 1;
 				switch (PlayerPrefs.GetInt("selectedMode", 0))
 				{
 					case 0:
 					{
-						X = PlayerPrefs.GetInt("selectedMissioin");
+						mission = PlayerPrefs.GetInt("selectedMissioin");
 						 
-						if (X < 10) 
+						if (mission < 10) 
 						{
-							X++;
+							mission++;
 						
-							PlayerPrefs.SetInt("selectedMissioin", X);
+							PlayerPrefs.SetInt("selectedMissioin", mission);
 						
 							// The next mission number is saved before the reload is requested, so
 							// the reloaded scene reads the new value.
 							gameController.SendMessage("RetryButton");
 						}  else {
-							 X = 1;
+							 mission = 1;
 						
-							PlayerPrefs.SetInt("selectedMissioin", X);
+							PlayerPrefs.SetInt("selectedMissioin", mission);
 						
 							gameController.SendMessage("RetryButton");
 						}
@@ -328,13 +328,13 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 					break;
 					case 1:
 					{
-						X = PlayerPrefs.GetInt("selectedMissioin");
+						mission = PlayerPrefs.GetInt("selectedMissioin");
 						 
-						if (X < 5) 
+						if (mission < 5) 
 						{
-							X++;
+							mission++;
 						
-							PlayerPrefs.SetInt("selectedMissioin", X);
+							PlayerPrefs.SetInt("selectedMissioin", mission);
 						
 							gameController.SendMessage("RetryButton");
 					
@@ -343,13 +343,13 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 					break;
 					case 2:
 					{
-						X = PlayerPrefs.GetInt("selectedMissioin");
+						mission = PlayerPrefs.GetInt("selectedMissioin");
 						 
-						if (X < 5)
+						if (mission < 5)
 						{
-							X++;
+							mission++;
 						
-							PlayerPrefs.SetInt("selectedMissioin", X);
+							PlayerPrefs.SetInt("selectedMissioin", mission);
 						
 							gameController.SendMessage("RetryButton");
 						}
@@ -446,11 +446,11 @@ if (PlayerPrefs.GetInt("selectedMissioin") == 1) {
 		/// times-up panel stays open.
 		/// </summary>
 		void ResetWithFive(){
-			int X = PlayerPrefs.GetInt("Gold");
-            if (X >= 2)
+			int gold = PlayerPrefs.GetInt("Gold");
+            if (gold >= 2)
             {
-                X = X - 2;
-                PlayerPrefs.SetInt("Gold", X);
+                gold = gold - 2;
+                PlayerPrefs.SetInt("Gold", gold);
 			
 			// This restores the normal time scale after Update froze it at 0 when time ran out.
 			Time.timeScale = 1;

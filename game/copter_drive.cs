@@ -20,20 +20,20 @@ public class copter_drive : MonoBehaviour {
 	public static Vector3 	hit_area;
 	[System.NonSerialized]
 	public static float 	x_value;
-	private float 		fval;
-	private int 		rand;
-	private float 		copter_fval;
+	private float 		fire_end_x;
+	private int 		lane;
+	private float 		copter_target_x;
 	private bool 		go_fire_go;
 	private bool 		go_copter_go;
 	[System.NonSerialized]
 	public static bool 	isgo = false;
-	private bool 		isgp = false;
+	private bool 		paused = false;
 	private bool 		set_cop = false;
-	private bool 		cop_wapis = false;
+	private bool 		cop_back = false;
 
 	public GameObject   fire_fx;
 	public GameObject   soldier;
-    private AudioSource helicoptrerAudioSource;
+    private AudioSource helicopterAudioSource;
     private AudioSource bikeAudioSource;
     public AudioClip    helicopterSoundClip;
     public AudioClip    bikeSoundClip;
@@ -56,10 +56,10 @@ public class copter_drive : MonoBehaviour {
 
         Invoke              ("FindPlayer", 1.0f);
 
-        helicoptrerAudioSource          = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
-        helicoptrerAudioSource.loop     = true;
-        helicoptrerAudioSource.clip     = helicopterSoundClip;
-        helicoptrerAudioSource.volume   = 0.5f;
+        helicopterAudioSource           = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+        helicopterAudioSource.loop      = true;
+        helicopterAudioSource.clip      = helicopterSoundClip;
+        helicopterAudioSource.volume    = 0.5f;
         turnOnHeliSound                 = false;
 	}
     public void FindPlayer(){
@@ -67,48 +67,48 @@ public class copter_drive : MonoBehaviour {
     }
 	public void fire_set()
 	{
-        cop_wapis    = false;
+        cop_back     = false;
 		set_cop      = true;
         playHeliSound();
         // Rotor sound stops 14 s after each run begins, whether or not the run is done.
         StartCoroutine(stopHeliSound());
 	}
     public void playHeliSound(){
-        helicoptrerAudioSource.Play();
+        helicopterAudioSource.Play();
     }
     IEnumerator stopHeliSound(){
         yield return new WaitForSeconds(14.0f);
-        helicoptrerAudioSource.Stop();
+        helicopterAudioSource.Stop();
     }
 	public void ambb()
 	{
         
 		// The integer range excludes 3, giving lanes 0 to 2. Each lane starts the sweep at x_value
-		// and ends at a larger fval.
-		rand = Random.Range(0,3);
-        if(rand == 0){
+		// and ends at a larger fire_end_x.
+		lane = Random.Range(0,3);
+        if(lane == 0){
             x_value = -4.5f;
-            fval    = -2.0f;
+            fire_end_x = -2.0f;
         }
-        else if(rand == 1){
+        else if(lane == 1){
             x_value = -2.0f;
-            fval    =  1.5f;
+            fire_end_x =  1.5f;
         }
-        else if(rand == 2){
+        else if(lane == 2){
             x_value = 1.5f;
-            fval    = 4.8f;
+            fire_end_x = 4.8f;
         }
 		copter_move();
 	}
 
 	public void copter_move()
 	{
-		if(rand == 0)
-			copter_fval =  3.0f;
-		else if(rand == 1)
-			copter_fval =  4.2f;
-		else if(rand == 2)
-			copter_fval =  5.5f;
+		if(lane == 0)
+			copter_target_x =  3.0f;
+		else if(lane == 1)
+			copter_target_x =  4.2f;
+		else if(lane == 2)
+			copter_target_x =  5.5f;
 		
 
 		go_copter_go = true;
@@ -148,22 +148,22 @@ public class copter_drive : MonoBehaviour {
 			}
 			mdis -=0.1f;
 		}
-		else if(cop_wapis == true)
+		else if(cop_back == true)
 		{
             if(mdis >= 33.0f)
-                cop_wapis = false;
+                cop_back = false;
 			mdis +=0.1f;
 		}
 
 		// Pausing is ignored after a crash; timeScale 0 freezes deltaTime-driven motion.
 		if(Input.GetKeyUp(KeyCode.Escape) && !isgo)
         {
-            if (isgp == true) 
+            if (paused == true) 
 			{
-				isgp = false;
+				paused = false;
 				Time.timeScale = 1;
 			} else {
-				isgp = true;
+				paused = true;
 				Time.timeScale = 0;	
 			}
 		}
@@ -196,10 +196,10 @@ public class copter_drive : MonoBehaviour {
 
 		if (go_copter_go == true) {
 			Vector3 position = transform.position;
-			position.x = Mathf.Lerp(transform.position.x,copter_fval,Time.deltaTime);
+			position.x = Mathf.Lerp(transform.position.x,copter_target_x,Time.deltaTime);
 			transform.position = position;
-			// Lerp by deltaTime only approaches copter_fval, so a 0.1 band ends the move.
-			if(transform.position.x > copter_fval - 0.1f && transform.position.x < copter_fval + 0.1f){
+			// Lerp by deltaTime only approaches copter_target_x, so a 0.1 band ends the move.
+			if(transform.position.x > copter_target_x - 0.1f && transform.position.x < copter_target_x + 0.1f){
 				go_copter_go = false;
 				go_fire_go = true;
 			}
@@ -209,7 +209,7 @@ public class copter_drive : MonoBehaviour {
             soldier.GetComponent<Animation>().Play("Fire_squat");
             fcount++;
             stat_aud_bool = true;
-            x_value = Mathf.Lerp(x_value,fval,Time.deltaTime);
+            x_value = Mathf.Lerp(x_value,fire_end_x,Time.deltaTime);
             Vector2 offset = mat.mainTextureOffset;
             offset.x = mat.mainTextureOffset.x - 0.3f;
             mat.mainTextureOffset = offset;
@@ -223,11 +223,11 @@ public class copter_drive : MonoBehaviour {
                 mflash.SetActive (false);
             
             hit_area = new Vector3(x_value,0,bike.transform.position.z);
-            // Every lane sweeps upward, so reaching fval minus 0.1 ends the burst.
-            if(x_value >= fval - 0.1f){
+            // Every lane sweeps upward, so reaching fire_end_x minus 0.1 ends the burst.
+            if(x_value >= fire_end_x - 0.1f){
                 mflash.SetActive(false);
 				set_cop 		= false;
-				cop_wapis		= true;
+				cop_back		= true;
                 // 1000 is the idle value, also set in Start, far from every lane.
                 x_value         = 1000;
 				hit_area 		= Vector3.zero;

@@ -9,7 +9,7 @@ public class hitcounter : MonoBehaviour
 	{
 	}
 	
-	public virtual void OnTriggerEnter(Collider bj)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (!this.lockTrigger)
 		{
@@ -18,11 +18,11 @@ public class hitcounter : MonoBehaviour
 
 		// Every entry by a Player-tagged collider adds one to the stored PunchCount, which starts
 		// at 0 when the key is absent.
-		if (bj.gameObject.transform.tag.Equals("Player"))
+		if (other.gameObject.transform.tag.Equals("Player"))
 		{
-			int num = PlayerPrefs.GetInt("PunchCount");
-			num++;
-			PlayerPrefs.SetInt("PunchCount", num);
+			int punches = PlayerPrefs.GetInt("PunchCount");
+			punches++;
+			PlayerPrefs.SetInt("PunchCount", punches);
 			Debug.Log("punchhits");
 		}
 	}
