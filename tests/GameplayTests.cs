@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J13 to J26: the ride in the Hud scene.</summary>
+/// <summary>The ride in the Hud scene.</summary>
 public class GameplayTests : SceneTest
 {
     static GameControl Control => Get<GameControl>("GameController");
@@ -34,7 +34,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J13_StartActivatesTheChosenBikeAndWritesTheObjective()
+    public void StartActivatesTheChosenBikeAndWritesTheObjective()
     {
         PlayerPrefs.SetInt("Bike_Num", 1);
         PlayerPrefs.SetInt("selectedMap", 3);
@@ -52,7 +52,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J13_ObjectivesFollowTheModeAndOnlyTimeAttackSetsALimit()
+    public void ObjectivesFollowTheModeAndOnlyTimeAttackSetsALimit()
     {
         PlayerPrefs.SetInt("selectedMissioin", 3);
         PlayerPrefs.SetInt("selectedMode", 1);
@@ -70,7 +70,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J14_StartButtonStartsTheRide()
+    public void StartButtonStartsTheRide()
     {
         Ride(0, 5);
         Assert.Equal(1, PlayerPrefs.GetInt("GameStart"));
@@ -83,7 +83,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J14_TheOtherStartButtonAndNoCopterOutsideItsMissions()
+    public void TheOtherStartButtonAndNoCopterOutsideItsMissions()
     {
         foreach (var (mode, mission) in new[] { (0, 4), (1, 5) })
         {
@@ -99,7 +99,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J15_CountersReachTheHud()
+    public void CountersReachTheHud()
     {
         Ride(3, 1);
         Send("GameController", "coinColleted");
@@ -113,7 +113,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J16_CareerWinShowsCongratulationsPaysGoldOnceAndUnlocks()
+    public void CareerWinShowsCongratulationsPaysGoldOnceAndUnlocks()
     {
         Assert.True(Wins(0, 3, 3, 0, "coinColleted", "coinColleted", "coinColleted"));
         Assert.True(Hud.congratulationsPannel.activeSelf);
@@ -127,7 +127,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J16_EachMissionNeedsItsTargetsBothOrEither()
+    public void EachMissionNeedsItsTargetsBothOrEither()
     {
         Assert.False(Wins(0, 7, 7, 6));
         Assert.True(Wins(0, 7, 7, 7));
@@ -139,7 +139,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J16_CheckpointModesWinOnTheirCountAndLeaveTheUnlock()
+    public void CheckpointModesWinOnTheirCountAndLeaveTheUnlock()
     {
         PlayerPrefs.SetInt("UnloackedMissioin", 1);
         Assert.False(Wins(1, 2, 0, 0, "CheckPointCounter"));
@@ -149,7 +149,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J16_ReplayingAnEarlierMissionNeverLowersTheUnlock()
+    public void ReplayingAnEarlierMissionNeverLowersTheUnlock()
     {
         PlayerPrefs.SetInt("UnloackedMissioin", 6);
         Assert.True(Wins(0, 2, 2, 0, Enumerable.Repeat("coinColleted", 5).ToArray()));
@@ -157,7 +157,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J17_AfterAWinNextMissionPerModeRetryAndMenu()
+    public void AfterAWinNextMissionPerModeRetryAndMenu()
     {
         Assert.True(Wins(0, 10, 10, 10, "HeliHitCounter", "HeliHitCounter"));
         Send("HudController", "MissionCompletepannel");
@@ -190,7 +190,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J18_EscapePausesAndThePopupResumesRetriesOrLeaves()
+    public void EscapePausesAndThePopupResumesRetriesOrLeaves()
     {
         Ride(3, 1);
         Key(KeyCode.Escape);
@@ -213,7 +213,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J18_PauseButtonsAndNoPauseAfterGameOver()
+    public void PauseButtonsAndNoPauseAfterGameOver()
     {
         Ride(3, 1);
         Send("GameController", "PauseButton");
@@ -231,7 +231,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J19_GameOverFreezesShowsTheScoreAndItsButtonsReloadOrLeave()
+    public void GameOverFreezesShowsTheScoreAndItsButtonsReloadOrLeave()
     {
         PlayerPrefs.SetFloat("HighScore", 7.4f);
         Ride(3, 1);
@@ -251,7 +251,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J19_ContinueRevivesTheRide()
+    public void ContinueRevivesTheRide()
     {
         Ride(3, 1);
         Send("GameController", "GameOver");
@@ -278,7 +278,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J20_TimeAttackRunsOutStopsTheBikeAndGoldBuysTime()
+    public void TimeAttackRunsOutStopsTheBikeAndGoldBuysTime()
     {
         PlayerPrefs.SetInt("Gold", 3);
         Ride(2, 1);
@@ -305,7 +305,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J20_ClockCountsUpOutsideTimeAttackAndTheHudFollowsPrefsAndDistance()
+    public void ClockCountsUpOutsideTimeAttackAndTheHudFollowsPrefsAndDistance()
     {
         Ride(3, 1);
         Wait(2);
@@ -319,7 +319,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J21_HudButtonsReachTheBikeAndFireLatchesForThreeAndAHalfSeconds()
+    public void HudButtonsReachTheBikeAndFireLatchesForThreeAndAHalfSeconds()
     {
         Ride(3, 1);
         Send("HudController", "fireButton");
@@ -343,7 +343,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J22_BikeRidesThirtyUnitsASecondAndStopsWhenHidden()
+    public void BikeRidesThirtyUnitsASecondAndStopsWhenHidden()
     {
         Ride(3, 1);
         var z = Bike.position.z;
@@ -358,7 +358,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J22_WheelShadowAndCentreFollowTheBike()
+    public void WheelShadowAndCentreFollowTheBike()
     {
         Load("Hud");
         Wait(0.05f);
@@ -372,7 +372,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J23_RoadsSceneryAndCameraKeepAheadOfTheBike()
+    public void RoadsSceneryAndCameraKeepAheadOfTheBike()
     {
         Load("Hud");
         Wait(2);
@@ -389,7 +389,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J24_CarWithAFreeSideReturnsToTheMiddleAndABlockedOneHoldsItsLane()
+    public void CarWithAFreeSideReturnsToTheMiddleAndABlockedOneHoldsItsLane()
     {
         Load("Hud");
         Wait(2);
@@ -403,7 +403,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J24_TorqueIsCutAtEachCarsSpeedAndGameOverBrakes()
+    public void TorqueIsCutAtEachCarsSpeedAndGameOverBrakes()
     {
         Load("Hud");
         Wait(0.05f);
@@ -421,7 +421,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J24_ThirdBulletExplodesTheCar()
+    public void ThirdBulletExplodesTheCar()
     {
         Load("Hud");
         Wait(0.05f);
@@ -445,7 +445,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J24_PlayerCollisionStopsTheCarEndsItsRunAndCountsAPunch()
+    public void PlayerCollisionStopsTheCarEndsItsRunAndCountsAPunch()
     {
         Load("Hud");
         Wait(0.05f);
@@ -460,7 +460,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J25_CopterRunsFromFifteenSecondsPicksALaneFiresAndReturns()
+    public void CopterRunsFromFifteenSecondsPicksALaneFiresAndReturns()
     {
         Ride(0, 5);
         Wait(14);
@@ -483,7 +483,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J25_CopterEscapePausesAndItsEndStoresBestMilesAndCrashes()
+    public void CopterEscapePausesAndItsEndStoresBestMilesAndCrashes()
     {
         Ride(0, 9);
         Wait(3);
@@ -507,7 +507,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void J26_PickupsAndHurdlesAreClearedBehindTheBike()
+    public void PickupsAndHurdlesAreClearedBehindTheBike()
     {
         Load("Hud");
         Wait(5.5f);

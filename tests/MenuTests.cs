@@ -4,18 +4,18 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 to J12: loading, story, the legacy OnGUI menu and the main menu.</summary>
+/// <summary>Loading, story, the legacy OnGUI menu and the main menu.</summary>
 public class MenuTests : SceneTest
 {
     [Fact]
-    public void J1_LoadingOpensTheMainMenuAfterOneSecond()
+    public void LoadingOpensTheMainMenuAfterOneSecond()
     {
         Load("Loading");
         LoadsAfter(1, "bike_select");
     }
 
     [Fact]
-    public void J2_StoryDrawsItsTextThenLoadsMain()
+    public void StoryDrawsItsTextThenLoadsMain()
     {
         Load("Story");
         Wait(0.1f);
@@ -25,7 +25,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J3_LegacyMenuButtonsOpenThePickerAndTheLinks()
+    public void LegacyMenuButtonsOpenThePickerAndTheLinks()
     {
         Load("Main");
         Wait(0.1f);
@@ -40,7 +40,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J3_SoundButtonFlipsTheStoredSettingAndTheSources()
+    public void SoundButtonFlipsTheStoredSettingAndTheSources()
     {
         Load("Main");
         Wait(0.1f);
@@ -56,7 +56,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J4_PickerPlayLoadsBikeSelectionAfterHalfASecond()
+    public void PickerPlayLoadsBikeSelectionAfterHalfASecond()
     {
         Load("Main");
         Wait(0.1f);
@@ -66,7 +66,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J4_LockedMapsCanBeBrowsedButOnlyMapOneOrUnlockedMapsAreStored()
+    public void LockedMapsCanBeBrowsedButOnlyMapOneOrUnlockedMapsAreStored()
     {
         PlayerPrefs.SetInt("selectedMap3Unlock", 1);
         Load("Main");
@@ -91,7 +91,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J4_TapsFollowTheLayoutScaledToTheScreen()
+    public void TapsFollowTheLayoutScaledToTheScreen()
     {
         Screen.SetResolution(2560, 1600, false);
         Load("Main");
@@ -103,7 +103,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J5_EscapeOpensTheQuitPopupWhoseButtonsCloseItOrQuit()
+    public void EscapeOpensTheQuitPopupWhoseButtonsCloseItOrQuit()
     {
         Load("Main");
         Wait(0.1f);
@@ -121,7 +121,7 @@ public class MenuTests : SceneTest
     static NguiMainContorller Menu => Get<NguiMainContorller>("NguiMainContorller");
 
     [Fact]
-    public void J6_FirstStartOfASessionShowsTheDailyBonusLaterStartsTheMenu()
+    public void FirstStartOfASessionShowsTheDailyBonusLaterStartsTheMenu()
     {
         Load("bike_select");
         Wait(0.05f);
@@ -137,7 +137,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J6_EveryPanelOpensAndClosesBackToWhereItWas()
+    public void EveryPanelOpensAndClosesBackToWhereItWas()
     {
         Load("bike_select");
         Send("NguiMainContorller", "DailyBonusReverse");
@@ -178,7 +178,7 @@ public class MenuTests : SceneTest
     static GameObject[] Shown() => Host.Objects.Where(g => g.activeSelf && !g.name.EndsWith("(Clone)")).ToArray();
 
     [Fact]
-    public void J6_QuitScreenActsOnlyOverTheMenuAndQuitPressQuits()
+    public void QuitScreenActsOnlyOverTheMenuAndQuitPressQuits()
     {
         Load("bike_select");
         Wait(0.05f);
@@ -192,7 +192,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J6_LoadingButtonsAndAdsReachTheirTargets()
+    public void LoadingButtonsAndAdsReachTheirTargets()
     {
         Load("bike_select");
         Send("NguiMainContorller", "LoadingMissions");
@@ -209,7 +209,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J7_AudioButtonsSliderAndWallet()
+    public void AudioButtonsSliderAndWallet()
     {
         PlayerPrefs.SetInt("Cash", 250);
         Load("bike_select");
@@ -236,7 +236,7 @@ public class MenuTests : SceneTest
     static bool[] Ticks => Enumerable.Range(1, 5).Select(i => Find("Tick" + i).activeSelf).ToArray();
 
     [Fact]
-    public void J8_FirstVisitPaysDayOne()
+    public void FirstVisitPaysDayOne()
     {
         Load("bike_select");
         Wait(0.05f);
@@ -246,7 +246,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J8_DailyRewardPaysEveryDayPassedAndMovesTheDate()
+    public void DailyRewardPaysEveryDayPassedAndMovesTheDate()
     {
         PlayerPrefs.SetString("lastDate", HoursAgo(50));
         PlayerPrefs.SetInt("RewardGiven", 0);
@@ -264,7 +264,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J8_AVisitWithinADayPaysNothingAndKeepsTheDate()
+    public void AVisitWithinADayPaysNothingAndKeepsTheDate()
     {
         var earlier = HoursAgo(10);
         PlayerPrefs.SetString("lastDate", earlier);
@@ -278,7 +278,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J9_ModesMissionsAndUnlockedMaps()
+    public void ModesMissionsAndUnlockedMaps()
     {
         PlayerPrefs.SetInt("UnloackedMissioin", 3);
         Load("bike_select");
@@ -298,7 +298,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J9_FirstStartShowsOneMissionMap()
+    public void FirstStartShowsOneMissionMap()
     {
         Load("bike_select");
         Wait(0.05f);
@@ -307,7 +307,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J10_ToggleButtonSwapsItsTwoStates()
+    public void ToggleButtonSwapsItsTwoStates()
     {
         Load("bike_select");
         Send("toggleButtonNew", "clickButton1");
@@ -318,7 +318,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J11_MenuTrafficSpawnsInTurnAndTheRoadScrollsAndWraps()
+    public void MenuTrafficSpawnsInTurnAndTheRoadScrollsAndWraps()
     {
         Load("bike_select");
         Wait(1.05f);
@@ -330,7 +330,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J12_MenuMusicFollowsTheStoredMusicSetting()
+    public void MenuMusicFollowsTheStoredMusicSetting()
     {
         Load("bike_select");
         Wait(0.05f);
