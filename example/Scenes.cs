@@ -108,11 +108,11 @@ public static class Scenes
         Fill(h, false);
 
         var roads = Obj("RoadInfinite").AddComponent<RoadInfinite>();
-        roads.road_ = new[] { Obj("RoadPiece1", roads.gameObject), Obj("RoadPiece2", roads.gameObject, z: 1996) };
+        roads.road_ = new[] { Obj("RoadPiece1", roads.gameObject), Obj("RoadPiece2", roads.gameObject, z: roads.inc_) };
         // Each road piece has its two side barriers, which the cars' side rays, 1 unit up, see.
         foreach (var piece in roads.road_)
             foreach (var (side, x) in new[] { ("LeftBarrier", -8f), ("RightBarrier", 8f) })
-                Box(Obj(side, piece, x: x, z: 998), 1, 4, 1996);
+                Box(Obj(side, piece, x: x, z: roads.inc_ / 2), 1, 4, roads.inc_);
         var creat = Obj("CreatRoad").AddComponent<CreatRoad>();
         creat.road_ = Host.Prefab(Obj("RoadSection"));
         creat.init_ = new Vector3(0, 0, 50);
